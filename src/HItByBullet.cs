@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; Start does nothing.
+/// </summary>
+public class HItByBullet : MonoBehaviour
+{
+
+    void Start()
+    {
+
+    }
+
+
+}
