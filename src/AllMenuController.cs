@@ -88,7 +88,7 @@ public class AllMenuController : MonoBehaviour
         {
             // Practice and wolf modes never show the stats HUD; only the controls follow bShow
             // there.
-            if (playmode != PLAYMODE.PRACTICE && playmode != PLAYMODE.WOLF)
+            if (playmode != PLAYMODE.DUMMY && playmode != PLAYMODE.WOLF)
             {
 
                 HUDInfo.SetActive(bShow);
@@ -184,7 +184,7 @@ public class AllMenuController : MonoBehaviour
     {
         // Button presses are ignored unless the game is running, so pause and settings cannot be
         // opened over an open menu.
-        if (GameManager.gameState != GameState.Running)
+        if (GameManager.gameState != GAMESTATE.GAMERUNNING)
         {
             return;
         }

@@ -57,11 +57,10 @@ public class AnimalTagControl : MonoBehaviour {
 		}
 		// for when out of screen 
 		
-		Rect outLineRect = new Rect(0.1f,0.1f,0.9f,0.9f); // out of line
+		Rect outLineRect = new Rect(0.1f,0.1f,0.8f,0.8f); // out of line
 		
 
-		// Rect(x, y, width, height) here spans 0.1..1.0 on each axis, not 0.1..0.9, so the clamp
-		// below and the containment test use different upper edges.
+		// Rect(x, y, width, height) spans 0.1..0.9 on each axis, the same edges as the clamp below.
 		if (outLineRect.Contains(p) == false) {			// out of view port
 
 			// Places the tag 10 units in front of the camera at the clamped viewport point.

@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class BulletCount : MonoBehaviour {
 	/// <summary>
-	/// Counts one shot each time a bullet object starts.
+	/// Counts one shot each time the pool fires this bullet.
 	/// </summary>
-	void Start () {
+	void OnEnable () {
 		GameDataPlayerPrefs.Instance.AddShoot();// count record
 	}
 }

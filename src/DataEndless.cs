@@ -177,7 +177,7 @@ public class DataEndless
 
     /// <summary>
     /// Holds 0 when never set, 10 once a game is over and 9 when a game is in progress. GetGameOver
-    /// and HasPlayed both test for 9.
+    /// tests for 10 and HasPlayed for 9.
     /// </summary>
     public int ESGameOver
     {
@@ -412,8 +412,8 @@ public class DataEndless
         this.WolfKilled = 0;
         this.SheepLost = 0;
         this.TimeTaken = 0.0f;
-        // SetGameOver(false) stores 9 for the selected difficulty, so after a reset HasPlayed and
-        // GetGameOver report true for it.
+        // SetGameOver(false) stores 9 for the selected difficulty, so after a reset HasPlayed
+        // reports true for it and GetGameOver false.
         this.SetGameOver(false);
 
         switch (DifficultySetting)
@@ -756,11 +756,11 @@ public class DataEndless
         switch (DifficultySetting)
         { 
             case 0:
-                return ESGameOver == 9;
+                return ESGameOver == 10;
             case 1:
-                return NMGameOver == 9;
+                return NMGameOver == 10;
             case 2:
-                return HDGameOver == 9;
+                return HDGameOver == 10;
         }
         // For a difficulty outside 0 to 2 this returns true, whereas HasPlayed returns false in
         // the same case.

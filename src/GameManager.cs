@@ -86,6 +86,7 @@ public class GameManager : MonoBehaviour {
 			GameDataPlayerPrefs.Instance.dataMission.GetLevelReach(out tmp, out iLevel, out iWave);
 			// Mission array is zero based while the stored level starts at 1; a stored level of 0
 			// would index out of range.
+			CurrentMission = iLevel - 1;
 			Mission[iLevel - 1].SetActive(true);
 			break;
 		case PLAYMODE.ENDLESS:
@@ -118,8 +119,8 @@ public class GameManager : MonoBehaviour {
 		
 		int OneHourSec = 3600;
 		int OneMinSec = 60;
-		int iNextHourSecond = OneHourSec;
-		int iNextMinSecond = OneMinSec;// nomarlized to per second
+		int iNextHourSecond = (iLastLevelTimeTaken / OneHourSec + 1) * OneHourSec;
+		int iNextMinSecond = (iLastLevelTimeTaken / OneMinSec + 1) * OneMinSec;// nomarlized to per second
 		
 		// Resumes the clock from saved mission time, e.g. 3725 s gives 1:2:5.
 		iHour = iLastLevelTimeTaken / OneHourSec; // note: iLastLevelTimeTaken is for Mission case, if not become zero
@@ -165,7 +166,7 @@ public class GameManager : MonoBehaviour {
 			break;
 		case PLAYMODE.MISSION:
 			
-			GameDataPlayerPrefs.Instance.SetTimeTaken(Time.timeSinceLevelLoad, false);
+			RecordLevelCompleteTime();
 			AllMenuController.Instance.ShowMenu(MENU.LEVELOVER);
 			ScoreDataPlayerPrefs.Instance.ComposeMissionNowScore(true);
 			
@@ -193,7 +194,7 @@ public class GameManager : MonoBehaviour {
 			AllMenuController.Instance.ShowMenu(MENU.PRACTICE_END);
 			break;
 		case PLAYMODE.MISSION:
-			GameDataPlayerPrefs.Instance.SetTimeTaken(Time.timeSinceLevelLoad, false);
+			RecordLevelCompleteTime();
 			AllMenuController.Instance.ShowMenu(MENU.LEVELEND);ScoreDataPlayerPrefs.Instance.ComposeMissionNowScore(true);
 			break;
 		case PLAYMODE.ENDLESS:

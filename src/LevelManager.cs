@@ -90,7 +90,7 @@ public class LevelManager : MonoBehaviour {
 				IndexCurrentWave = 1;
 			}
 			
-			if(IndexCurrentWave < waveList.Count)
+			if(IndexCurrentWave <= waveList.Count)
 			{
 				nextWave(waveList[IndexCurrentWave - 1] as WaveSetting);
 			}
@@ -202,8 +202,8 @@ public class LevelManager : MonoBehaviour {
 		if(GameDataPlayerPrefs.Instance.playmode == PLAYMODE.MISSION){
 			string string_level = string.Empty;
 			string string_wave = string.Empty;
-			// The gun position notice shows only for wave 0 on levels other than 1.
-			if(iwave == 0 && ilevel != 1){string_level += MenuResource.Instance.GetGunPostionChangeInfoString();}
+			// The gun position notice shows only for wave 1 on levels other than 1.
+			if(iwave == 1 && ilevel != 1){string_level += MenuResource.Instance.GetGunPostionChangeInfoString();}
 			string_wave += "Level " + ilevel + "\n Wave " + iwave; 
 			AllMenuController.Instance.ShowLevelOrWaveInfo(string_level + string_wave);
 			OnScreenInfo.Instance.SetLevelInfo(string_wave);

@@ -54,3 +54,21 @@ public enum ENDLESSMODE
     HARD,
     NOW
 };
+
+public enum SCORE
+{
+    MISSION_NOW,
+    MISSION1,
+    MISSION2,
+    MISSION3,
+    MISSION4,
+    MISSION5,
+    ENDLESS_EASY,
+    ENDLESS_NORMAL,
+    ENDLESS_HARD,
+    ENDLESS1,
+    ENDLESS2,
+    ENDLESS3,
+    ENDLESS4,
+    ENDLESS5
+};

@@ -81,3 +81,40 @@ public enum MAINMENU_ST
     MAIN_M,
     GOTO_M
 };
+
+/// <summary>
+/// Stored as the raw value: 0, 1 and 2 are what DataEndless reads.
+/// </summary>
+public enum DIFFICULTY
+{
+    EASY,
+    NORMAL,
+    HARD
+};
+
+/// <summary>
+/// 9 while a game is in progress, 10 once it is over; 0 means never set.
+/// </summary>
+public enum GAMEOVER
+{
+    GAMEOVERPLAYING = 9,
+    GAMEOVERWIN = 10
+};
+
+public enum WOLFACTION
+{
+    idle,
+    walk,
+    run,
+    attack,
+    hit,
+    hitdeath
+};
+
+public enum SHEEPACTION
+{
+    eating,
+    run,
+    hit,
+    death
+};
