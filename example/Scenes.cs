@@ -237,7 +237,7 @@ public static class Scenes
         levelManager.gunPos = Obj("gunPos", level, cx + gx, gy, gz).transform;
 
         sheep.levelManager = levelManager;
-        sheep.RootSheep = Obj("RootSheep", level, cx, 0, 0).transform;
+        sheep.RootSheep = Obj("RootSheep", null, cx, 0, 0).transform; // outside the level: its sheep stay active when the level is switched off
         sheep.spawnPoint = Obj("SheepSpawnPoint", level, cx, 0, 0).transform;
         sheep.wayPointStart = Obj("SheepWayStart", level, cx, 0, 4).transform;
         sheep.wayPointsListA = new[] { Obj("SheepWayA1", level, cx - 6, 0, 6).transform, Obj("SheepWayA2", level, cx - 6, 0, -6).transform };
@@ -247,7 +247,7 @@ public static class Scenes
         sheep.theMark = wolves.theMark = markPrefab;
 
         wolves.levelManager = levelManager;
-        wolves.RootWolves = Obj("RootWolves", level, cx, 0, 0).transform;
+        wolves.RootWolves = Obj("RootWolves", null, cx, 0, 0).transform;
         wolves.spawnPoints = new[] { Obj("WolfSpawn1", level, cx - 30, 0, 70).transform, Obj("WolfSpawn2", level, cx + 30, 0, 70).transform };
         wolves.wayPointStart = WayPoint("WolfWayStart", level, cx, 35);
         wolves.wayPointsListA = new[] { WayPoint("WolfWayA1", level, cx - 20, 15), WayPoint("WolfWayA2", level, cx - 20, -15), WayPoint("WolfWayA3", level, cx + 20, -15) };
