@@ -36,3 +36,43 @@ public abstract class Play : IDisposable
 
     protected string ToMainMenu() { return Do("touch\nwait 1"); }
 }
+
+public abstract class Game : Play
+{
+    /// <summary>From the title to a level: a mode's button, then a difficulty where it asks.</summary>
+    protected void StartGame(string mode, string difficulty = null)
+    {
+        ToMainMenu();
+        Do("click MainMenu " + mode + (difficulty == null ? "" : "\nclick MainMenu " + difficulty) + "\nwait 1");
+    }
+
+    /// <summary>Plays until the condition holds, at most that long; says whether it came.</summary>
+    protected bool WaitFor(System.Func<bool> condition, float seconds)
+    {
+        for (float t = 0; t < seconds && !condition(); t += 0.1f) Do("wait 0.1");
+        return condition();
+    }
+
+    /// <summary>Auto-aims at the next wolf and fires, with the breath held, that many times.</summary>
+    protected void Hunt(int rounds)
+    {
+        Do("press BTHoldBreath");
+        for (int i = 0; i < rounds && GameManager.gameState == GAMESTATE.GAMERUNNING; i++)
+            Do("release BTAutoAim\npress BTAutoAim\npress BTFire\nwait 0.5");
+    }
+
+    protected static GameObject[] Wolves { get { return AnimalPool.Instance.wolvespool; } }
+    protected static GameObject[] Sheep { get { return AnimalPool.Instance.sheeppool; } }
+    protected static string Text(string label) { return Get<UILabel>(label).text; }
+    protected static bool Shown(string name) { return Host.Objects.Any(g => g.name == name && g.activeInHierarchy); }
+}
+
+public static class Find
+{
+    public static GameObject Child(string parent, string child)
+    {
+        return Host.Objects.First(g => g.name == parent).transform.Find(child).gameObject;
+    }
+
+    public static string Text(string parent, string child) { return Child(parent, child).GetComponent<UILabel>().text; }
+}
