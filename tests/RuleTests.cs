@@ -116,8 +116,9 @@ public class RuleTests : Game
     [Fact]
     public void ClearingTheLastLevelShowsTheEndMenuAtThatLevel()
     {
-        SavedMission(1314);
+        SavedMission(1314, 100f);
         Assert.True(WaitFor(() => { Hunt(1); return Shown("Label_GameEnd"); }, 120));
+        Assert.InRange(PlayerPrefs.GetFloat("M_TIMETAKEN"), 100f + Time.timeSinceLevelLoad - 0.2f, 100f + Time.timeSinceLevelLoad);
         Assert.True(Shown("Mission3"));
         Assert.Equal("Level 1-3-14", Find.Text("MenuLevel", "LabelLevel"));
         Assert.Equal(1314, PlayerPrefs.GetInt("M_LEVELREACH"));
@@ -135,8 +136,9 @@ public class RuleTests : Game
     [Fact]
     public void TheOverMenuShowsTheMissionTimeOnce()
     {
-        SavedMission(1114, 100f);
-        Assert.True(WaitFor(() => Shown("Label_GameOver"), 300));
+        SavedMission(1101, 100f);
+        Assert.True(WaitFor(() => { Hunt(1); return Text("theLabel") == "Level 1\n Wave 2"; }, 60));
+        Assert.True(WaitFor(() => Shown("Label_GameOver"), 600));
         float played = Time.timeSinceLevelLoad;
         Assert.InRange(PlayerPrefs.GetFloat("M_TIMETAKEN"), 100f + played - 0.2f, 100f + played);
         Assert.Equal("00:0" + (int)((100 + played) / 60) + ":", Find.Text("MenuLevel", "LabelTimeTaken").Substring(0, 6));
