@@ -104,7 +104,9 @@ public class JobTests : Game
         Assert.Equal("Level 1-1-2", Find.Text("MenuLevel", "LabelLevel"));
         Assert.Equal("EASY", Find.Text("MenuLevel", "LabelDifficulty"));
         Assert.Matches(@"^00:00:\d\d$", Find.Text("MenuLevel", "LabelTimeTaken"));
-        Do("click MenuLevel MainMenu\nwait 1\nclick MainMenu MenuScore");
+        Do("click MenuLevel Continue");
+        Assert.Equal(1f, Time.timeScale);
+        Do("press BTPause\nclick MenuLevel MainMenu\nwait 1\nclick MainMenu MenuScore");
         Assert.Contains("LEVELREACH: Level 1-1-2 TIMETAKEN: 00:00:", Text("Label_Content") + Do("click theScoreHelp ButtonScoreHelp") + Text("Label_Content"));
 
         Do("click MainMenu MenuBack\nclick MainMenu MenuMission");

@@ -105,12 +105,17 @@ public class RuleTests : Game
     }
 
     [Fact]
-    public void AMissionContinuedAtItsLastWavePlaysThatWave()
+    public void AMissionContinuedAtItsLastWavePlaysItThenTheNextLevelAtItsNewGunPosition()
     {
         SavedMission(1114);
         Assert.Equal("Level 1\n Wave 14", Text("theLabel"));
         Assert.True(WaitFor(() => AnimalPool.Instance.CheckLiveWolfNum() > 0, 5));
         Assert.Equal("1", Text("LabelSheepLiving"));
+        Assert.True(WaitFor(() => { Hunt(1); return Shown("Mission2"); }, 120));
+        Assert.Equal("Gun Position Has Been Changed! \n\nLevel 2\n Wave 1", Text("theLabel"));
+        Assert.Equal(1201, PlayerPrefs.GetInt("M_LEVELREACH"));
+        Do("wait 1");
+        Assert.Equal(Obj("Mission2").transform.Find("gunPos").position, Obj("GunHanddle").transform.position);
     }
 
     [Fact]
@@ -122,15 +127,6 @@ public class RuleTests : Game
         Assert.True(Shown("Mission3"));
         Assert.Equal("Level 1-3-14", Find.Text("MenuLevel", "LabelLevel"));
         Assert.Equal(1314, PlayerPrefs.GetInt("M_LEVELREACH"));
-    }
-
-    [Fact]
-    public void AFollowingLevelOpensWithTheGunPositionNotice()
-    {
-        SavedMission(1201);
-        Assert.True(Shown("Mission2"));
-        Assert.Equal("Gun Position Has Been Changed! \n\nLevel 2\n Wave 1", Text("theLabel"));
-        Assert.Equal(Obj("Mission2").transform.Find("gunPos").position, Obj("GunHanddle").transform.position);
     }
 
     [Fact]
