@@ -13,6 +13,7 @@ public static class Commands
     {
         Host.Reset();
         Scenes.ToggleHandlers.Clear();
+        IOSRateUsPopUp.Open = null;
         if (prefsPath != null) PlayerPrefs.Load(prefsPath);
         Screen.width = 1280;
         Screen.height = 720;
