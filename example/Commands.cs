@@ -50,7 +50,7 @@ public static class Commands
             case "click":
                 GameObject target = Find(arg);
                 if (target == null) break;
-                if (!target.GetComponents<Component>().Any(c => c.GetType().GetMethod(rest, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null))
+                if (!target.GetComponents<Component>().Any(c => c.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Any(m => m.Name == rest)))
                 { Console.WriteLine(arg + " has no " + rest); break; }
                 target.SendMessage(rest);
                 Host.Frame();
