@@ -116,7 +116,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+        static List<(Collider, Collider)> touching = new List<(Collider, Collider)>();
 
         static IEnumerable<Collider> Colliders(IEnumerable<GameObject> active)
         {
@@ -146,7 +146,7 @@ namespace UnityEngine
         {
             foreach (Rigidbody b in active.SelectMany(g => g.components).OfType<Rigidbody>()) b.Step(Time.deltaTime);
             List<Collider> all = Colliders(active).ToList();
-            var now = new HashSet<(Collider, Collider)>();
+            var now = new List<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
@@ -157,8 +157,10 @@ namespace UnityEngine
                     if (gap.x * gap.x + gap.y * gap.y + gap.z * gap.z <= r * r) now.Add((a, b));
                 }
             var live = new HashSet<Collider>(all);
-            foreach (var pair in now) Tell(pair, touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
-            foreach (var pair in touching.Where(p => !now.Contains(p) && live.Contains(p.Item1) && live.Contains(p.Item2)).ToList())
+            var before = new HashSet<(Collider, Collider)>(touching);
+            var after = new HashSet<(Collider, Collider)>(now);
+            foreach (var pair in now) Tell(pair, before.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
+            foreach (var pair in touching.Where(p => !after.Contains(p) && live.Contains(p.Item1) && live.Contains(p.Item2)).ToList())
                 Tell(pair, "OnTriggerExit");
             touching = now;
         }
