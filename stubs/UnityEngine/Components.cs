@@ -156,11 +156,10 @@ namespace UnityEngine
                     Vector3 gap = a.transform.position - b.transform.position;
                     if (gap.x * gap.x + gap.y * gap.y + gap.z * gap.z <= r * r) now.Add((a, b));
                 }
-            var live = new HashSet<Collider>(all);
             var before = new HashSet<(Collider, Collider)>(touching);
             var after = new HashSet<(Collider, Collider)>(now);
             foreach (var pair in now) Tell(pair, before.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
-            foreach (var pair in touching.Where(p => !after.Contains(p) && live.Contains(p.Item1) && live.Contains(p.Item2)).ToList())
+            foreach (var pair in touching.Where(p => !after.Contains(p) && !p.Item1.marked && !p.Item2.marked).ToList())
                 Tell(pair, "OnTriggerExit");
             touching = now;
         }
