@@ -1,7 +1,7 @@
 // The player's typed commands (../shared/JOBS.md), played on the engine stand-in's host.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 
@@ -78,7 +78,7 @@ public static class Commands
                 break;
             case "answer":
                 if (IOSRateUsPopUp.Open == null) { Console.WriteLine("no rate popup is open"); break; }
-                IOSRateUsPopUp.Open.Answer(line.Split('#')[0].Trim().Substring("answer".Length).Trim());
+                IOSRateUsPopUp.Open.Answer(string.Join(" ", words.Skip(1)));
                 Host.Frame();
                 break;
             case "show":
@@ -100,9 +100,9 @@ public static class Commands
     static int Depth(Transform t) { return t.parent == null ? 0 : 1 + Depth(t.parent); }
 
     /// <summary>The scene's active objects, each root followed by its children.</summary>
-    static System.Collections.Generic.IEnumerable<GameObject> Active()
+    static IEnumerable<GameObject> Active()
     {
-        System.Collections.Generic.IEnumerable<GameObject> Walk(GameObject g)
+        IEnumerable<GameObject> Walk(GameObject g)
         {
             yield return g;
             foreach (Transform child in g.transform)

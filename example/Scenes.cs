@@ -161,7 +161,7 @@ public static class Scenes
     }
 
     /// <summary>Hidden as AnimalPool hides them, far below the ground: components off.</summary>
-    static GameObject Animal(string name, GameObject pool, float radius, GameObject tagPrefab)
+    static GameObject Animal(string name, GameObject pool, float radius)
     {
         GameObject go = Obj(name, pool, 0, -500, 0);
         go.AddComponent<Animation>().enabled = false;
@@ -182,7 +182,7 @@ public static class Scenes
         animals.sheeppool = new GameObject[4];
         for (int i = 0; i < animals.sheeppool.Length; i++)
         {
-            GameObject sheep = animals.sheeppool[i] = Animal("Loco_Sheep" + (i + 1), animals.gameObject, 0.8f, tagPrefab);
+            GameObject sheep = animals.sheeppool[i] = Animal("Loco_Sheep" + (i + 1), animals.gameObject, 0.8f);
             SheepBehavior behavior = sheep.AddComponent<SheepBehavior>();
             behavior.enabled = false;
             behavior.theTag = tagPrefab;
@@ -201,7 +201,7 @@ public static class Scenes
         animals.wolvespool = new GameObject[8];
         for (int i = 0; i < animals.wolvespool.Length; i++)
         {
-            GameObject wolf = animals.wolvespool[i] = Animal("Loco_WOLF" + (i + 1), animals.gameObject, 1f, tagPrefab);
+            GameObject wolf = animals.wolvespool[i] = Animal("Loco_WOLF" + (i + 1), animals.gameObject, 1f);
             WolfBehavior behavior = wolf.AddComponent<WolfBehavior>();
             behavior.enabled = false;
             behavior.theTag = tagPrefab;

@@ -44,24 +44,22 @@ namespace UnityEngine
         /// <summary>Exceptions the scripts threw; Unity logs them and plays on, and so does this.</summary>
         public static readonly List<Exception> Errors = new List<Exception>();
 
-        internal static IEnumerable<GameObject> Live { get { return objects.Where(g => !g.destroyed && !g.prefab).ToList(); } }
-
-        /// <summary>Every live object of the running scene, roots first in creation order.</summary>
-        public static IEnumerable<GameObject> Objects { get { return Live; } }
+        /// <summary>Every live object of the running scene, in creation order.</summary>
+        public static IEnumerable<GameObject> Objects { get { return objects.Where(g => !g.destroyed && !g.prefab).ToList(); } }
 
         public static void AddScene(string name, Action build) { scenes.Add((name, build)); }
 
         /// <summary>Clears every scene, object, static and stored preference; seeds Random.</summary>
         public static void Reset(int seed = 1)
         {
-            foreach (GameObject g in objects.ToList()) g.destroyed = g.marked = true;
-            objects.Clear(); routines.Clear(); doomed.Clear(); scenes.Clear();
-            pendingScene = -1; Quit = false; FrameCount = 0; ScaledTime = 0; Errors.Clear();
+            foreach (GameObject g in objects) g.destroyed = g.marked = true;
+            pendingScene = -1; Quit = false; FrameCount = 0; ScaledTime = 0;
             Time.timeScale = 1f; Time.deltaTime = 0f; LevelStart = 0;
             Application.loadedLevel = 0;
             Input.Set(null, null, null);
             Random.Seed(seed);
-            PlayerPrefs.Clear();
+            PlayerPrefs.Path = null;
+            // Singletons, events and every list and table the scripts, stand-ins and this host keep.
             foreach (Type t in typeof(Host).Assembly.GetTypes())
                 if (!t.ContainsGenericParameters)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
@@ -70,8 +68,8 @@ namespace UnityEngine
                         object v = f.GetValue(null);
                         if (!f.IsInitOnly && (typeof(Object).IsAssignableFrom(f.FieldType) || typeof(Delegate).IsAssignableFrom(f.FieldType)))
                             f.SetValue(null, null);
-                        else if (v is IDictionary d && t != typeof(Host)) d.Clear();
-                        else if (v is IList l && !(v is Array) && t != typeof(Host)) l.Clear();
+                        else if (v is IDictionary d) d.Clear();
+                        else if (v is IList l && !(v is Array)) l.Clear();
                     }
         }
 
@@ -108,7 +106,7 @@ namespace UnityEngine
             Time.deltaTime = FrameTime * Time.timeScale;
             ScaledTime += Time.deltaTime;
 
-            List<MonoBehaviour> behaviours = Live.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+            List<MonoBehaviour> behaviours = Objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour b in behaviours)
                 if (Runs(b) && !b.started)
                 {
@@ -125,7 +123,7 @@ namespace UnityEngine
             }
             routines.RemoveAll(c => c.dead);
 
-            Physics.Step(Live.Where(g => g.activeInHierarchy).ToList());
+            Physics.Step(Objects.Where(g => g.activeInHierarchy).ToList());
 
             foreach (var d in doomed.Where(d => d.due <= ScaledTime + 1e-6).ToList())
             {

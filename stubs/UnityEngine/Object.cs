@@ -43,7 +43,7 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            return Host.Live.Where(g => g.activeInHierarchy).SelectMany(g => g.components)
+            return Host.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components)
                 .FirstOrDefault(c => type.IsInstanceOfType(c) && !c.marked);
         }
     }
@@ -128,7 +128,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
         public override string name { get { return owner.name; } set { owner.name = value; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public Collider collider { get { return GetComponent<Collider>(); } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
@@ -202,7 +201,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
         public Vector3 lossyScale { get { return parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale); } }
 
         static Vector3 Div(Vector3 a, Vector3 b) { return new Vector3(a.x / b.x, a.y / b.y, a.z / b.z); }
@@ -229,7 +227,6 @@ namespace UnityEngine
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
         public void LookAt(Vector3 point) { rotation = Quaternion.LookRotation(point - position, Vector3.up); }
-        public void LookAt(Transform target) { LookAt(target.position); }
 
         public Transform Find(string childName) { return children.FirstOrDefault(c => c.name == childName); }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }

@@ -2,7 +2,6 @@
 // application, stored preferences and random numbers, set by the host frame by frame.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
@@ -14,7 +13,6 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float deltaTime { get; internal set; }
         public static float timeSinceLevelLoad { get { return (float)(Host.ScaledTime - Host.LevelStart); } }
-        public static float time { get { return (float)Host.ScaledTime; } }
     }
 
     public static class Screen
@@ -29,7 +27,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
@@ -85,14 +82,11 @@ namespace UnityEngine
             public Dictionary<string, string> Strings { get; set; }
         }
 
-        internal static void Clear() { ints.Clear(); floats.Clear(); strings.Clear(); Path = null; }
-
         static void Drop(string key) { ints.Remove(key); floats.Remove(key); strings.Remove(key); }
 
         public static int GetInt(string key) { return ints.TryGetValue(key, out int v) ? v : 0; }
         public static float GetFloat(string key) { return floats.TryGetValue(key, out float v) ? v : 0f; }
         public static string GetString(string key) { return strings.TryGetValue(key, out string v) ? v : ""; }
-        public static bool HasKey(string key) { return ints.ContainsKey(key) || floats.ContainsKey(key) || strings.ContainsKey(key); }
         public static void SetInt(string key, int value) { Drop(key); ints[key] = value; }
         public static void SetFloat(string key, float value) { Drop(key); floats[key] = value; }
         public static void SetString(string key, string value) { Drop(key); strings[key] = value ?? ""; }
@@ -106,7 +100,7 @@ namespace UnityEngine
         /// <summary>Host side: points the store at a file and reads what it holds.</summary>
         public static void Load(string path)
         {
-            Clear();
+            ints.Clear(); floats.Clear(); strings.Clear();
             Path = path;
             if (!File.Exists(path)) return;
             Stored s = JsonSerializer.Deserialize<Stored>(File.ReadAllText(path));

@@ -7,12 +7,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class Play : IDisposable
+public abstract class Game : IDisposable
 {
     readonly StringWriter output = new StringWriter();
     readonly TextWriter console = Console.Out;
 
-    protected Play()
+    protected Game()
     {
         Console.SetOut(output);
         Commands.Start(null);
@@ -28,17 +28,11 @@ public abstract class Play : IDisposable
         return output.ToString().Substring(from);
     }
 
-    /// <summary>The lines `show` prints now, after the scene's name.</summary>
-    protected string Show() { return Do("show"); }
-
     protected static GameObject Obj(string name) { return Host.Objects.First(g => g.name == name); }
     protected static T Get<T>(string name) where T : class { return Obj(name).GetComponent<T>(); }
 
     protected string ToMainMenu() { return Do("touch\nwait 1"); }
-}
 
-public abstract class Game : Play
-{
     /// <summary>From the title to a level: a mode's button, then a difficulty where it asks.</summary>
     protected void StartGame(string mode, string difficulty = null)
     {
