@@ -31,7 +31,8 @@ public static class Commands
         switch (words[0])
         {
             case "wait":
-                int frames = (int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) / Host.FrameTime);
+                if (!Number("wait", arg, out float seconds)) break;
+                int frames = (int)Math.Round(seconds / Host.FrameTime);
                 for (int i = 0; i < frames && !Host.Quit; i++) Host.Frame();
                 break;
             case "touch":
@@ -44,7 +45,8 @@ public static class Commands
                 Host.Frame(keysUp: new[] { key });
                 break;
             case "drag":
-                var delta = new Vector2(float.Parse(arg, CultureInfo.InvariantCulture), float.Parse(rest, CultureInfo.InvariantCulture));
+                if (!Number("drag", arg, out float dx) || !Number("drag", rest, out float dy)) break;
+                var delta = new Vector2(dx, dy);
                 Host.Frame(touches: new[] { new Touch { phase = TouchPhase.Moved, deltaPosition = delta, position = new Vector2(Screen.width / 2, Screen.height / 2) } });
                 break;
             case "click":
@@ -64,8 +66,8 @@ public static class Commands
                 break;
             case "slide":
                 UISlider slider = Find(arg)?.GetComponent<UISlider>();
-                if (slider == null) break;
-                slider.value = float.Parse(rest, CultureInfo.InvariantCulture);
+                if (slider == null || !Number("slide", rest, out float value)) break;
+                slider.value = value;
                 slider.onDragFinished?.Invoke();
                 Host.Frame();
                 break;
@@ -95,6 +97,14 @@ public static class Commands
                 break;
         }
         return !Host.Quit;
+    }
+
+    /// <summary>The number in text; says that the command needs one when it is not.</summary>
+    static bool Number(string command, string text, out float value)
+    {
+        if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value)) return true;
+        Console.WriteLine(command + " needs a number");
+        return false;
     }
 
     static int Depth(Transform t) { return t.parent == null ? 0 : 1 + Depth(t.parent); }

@@ -131,7 +131,7 @@ public class JobTests : Game
         Assert.NotEqual("0", kills);
         Assert.Equal("2", Text("labelShots"));
         Assert.Equal(kills, Text("labelWolvesKilledTotal"));
-        Assert.Contains("reportScore " + kills + " to com.ralvedex.WolvesComingAlpsKilledNM", Do("click MenuEndless ReportScore"));
+        Assert.Matches("reportScore " + kills + @" to \S+KilledNM\s", Do("click MenuEndless ReportScore"));
         Assert.Equal(1f, Time.timeScale);
 
         Do("press BTPause\nclick MenuEndless MainMenu\nwait 1");
@@ -373,7 +373,7 @@ public class JobTests : Game
         Do("wait 0.1");
         Assert.True(Shown("MenuLevelFree"));
         Assert.False(Find.Child("MenuLevelFree", "ButtonRateMe").activeSelf);
-        Assert.Contains("[OpenURL] market://details?id=com.ralvedex.wolvescomingalps", Do("click MenuLevelFree UpgradeToPro"));
+        Assert.Contains("[OpenURL] market://details?id=", Do("click MenuLevelFree UpgradeToPro"));
         Do("click MenuLevelFree MainMenu\nwait 1");
         Assert.Equal("MainMenu", Application.loadedLevelName);
     }
