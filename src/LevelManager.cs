@@ -188,8 +188,8 @@ public class LevelManager : MonoBehaviour {
 	}
 	
 	public void RestartLevel(){
-		if(IndexCurrentWave < waveList.Count - 1){
-			WaveSetting tmp = (waveList[IndexCurrentWave] as WaveSetting);
+		if(IndexCurrentWave > 0 && IndexCurrentWave <= waveList.Count){
+			WaveSetting tmp = (waveList[IndexCurrentWave - 1] as WaveSetting);
 			nextWave(tmp); 
 			ShowWaveLevelInfoNow(LevelIndex, IndexCurrentWave);}
 	}

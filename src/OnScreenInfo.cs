@@ -36,10 +36,10 @@ public class OnScreenInfo : MonoBehaviour
         // Font size is 1/20 of the screen height; on a 720-pixel-tall screen that is 36.
         int fontsize = Screen.height / 20;
 
-        LabelWolvesKilled.fontSize = fontsize;
-        LabelSheepLiving.fontSize = fontsize;
-        LabelTimeUsing.fontSize = fontsize;
-        LabelLevel.fontSize = fontsize;
+        if (LabelWolvesKilled) LabelWolvesKilled.fontSize = fontsize;
+        if (LabelSheepLiving) LabelSheepLiving.fontSize = fontsize;
+        if (LabelTimeUsing) LabelTimeUsing.fontSize = fontsize;
+        if (LabelLevel) LabelLevel.fontSize = fontsize;
     }
 
     public void SetWolvesKilledNum(string text)

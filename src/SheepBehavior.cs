@@ -48,6 +48,9 @@ public class SheepBehavior : MonoBehaviour
 		// A name containing "Non" selects the second clip set in SetState ("idle1", "walk",
 		// "idle2") instead of "eating" and "run".
 		isLocomotion = (!gameObject.name.Contains("Non"));
+		// Start calls this again, and a pooled sheep's loops outlive its disabling, so the running
+		// ones are stopped before they start anew.
+		StopAllCoroutines();
 		// Re-picks the aim point every 3 s. playRandomAnimation sets the first state with no
 		// delay.
 		StartCoroutine(offsetTarget(3f));       

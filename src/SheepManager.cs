@@ -37,8 +37,8 @@ public class SheepManager : MonoBehaviour {
 	{
 		gameover = GameManager.Instance.delegateGameOver;
 
-		// Polls every second; it does nothing until the first wave is received and stops once the
-		// wave's sheep count has been spawned.
+		// Polls every second and does nothing until the first wave is received; GotoNextWave then
+		// stops it and starts a single spawn loop of its own.
 		StartCoroutine(CreateSheep(1f) );
 	}
 
@@ -82,6 +82,7 @@ public class SheepManager : MonoBehaviour {
 		// Must be zeroed before the coroutine starts, or the spawn check would see the previous
 		// wave's total and exit at once.
 		totalSheepCreated = 0;
+		StopAllCoroutines();
 	  	StartCoroutine(CreateSheep(1f) );
 	}
 

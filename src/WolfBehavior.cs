@@ -53,6 +53,9 @@ public class WolfBehavior : MonoBehaviour
     {
 		// A name containing "Non" selects the second clip set in SetState.
 		isLocomotion = (!gameObject.name.Contains("Non"));
+		// Start calls this again, and a pooled wolf's loops outlive its disabling, so the running
+		// ones are stopped before they start anew.
+		StopAllCoroutines();
 		StartCoroutine(offsetTarget(3f));       
         StartCoroutine(playRandomAnimation(0f));
 		// Checks every 1 s that the target is still alive, and every 3 s the bite speed and

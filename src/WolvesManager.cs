@@ -142,6 +142,8 @@ public class WolvesManager : MonoBehaviour {
 						mark.GetComponent<mapMarker>().theMapRoot = theMapRoot;
 						mark.GetComponent<mapMarker>().theMapCamera = theMapCamera;
 						be.theMark = mark;
+						// A wolf killed while its marker was set up has already passed its death handler.
+						if(be.currentAction == WOLFACTION.hitdeath) DestroyObject(mark);
 					}
 
 			  	} // while enough wolves in a wave

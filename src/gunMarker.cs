@@ -68,7 +68,7 @@ public class gunMarker : MonoBehaviour {
 				   lastViewField = theFPScamera.camera.fieldOfView;
 				   // Map zoom follows the gun zoom: at 60 degrees size 120 gives 40; narrowing to
 				   // 30 gives 80.
-				   mapCamera.camera.orthographicSize = orthographicSize*20f/lastViewField;
+				   if(mapCamera) mapCamera.camera.orthographicSize = orthographicSize*20f/lastViewField;
 				   
 			   }
 			   if(mapCamera){

@@ -59,6 +59,36 @@ public abstract class Game : IDisposable
     protected static GameObject[] Sheep { get { return AnimalPool.Instance.sheeppool; } }
     protected static string Text(string label) { return Get<UILabel>(label).text; }
     protected static bool Shown(string name) { return Host.Objects.Any(g => g.name == name && g.activeInHierarchy); }
+
+    static (bool on, bool chasing, Vector3 last, Vector3 aim) Aim(GameObject animal)
+    {
+        WolfBehavior wolf = animal.GetComponent<WolfBehavior>();
+        if (wolf) return (wolf.enabled, wolf.isSheepTarget, wolf.lastTargetPos, wolf.currentTargetPos);
+        SheepBehavior sheep = animal.GetComponent<SheepBehavior>();
+        return (sheep.enabled, false, sheep.lastTargetPos, sheep.currentTargetPos);
+    }
+
+    /// <summary>Plays that long; says whether each animal re-picked its aim point on a waypoint at
+    /// most once every three seconds.</summary>
+    protected bool AimsRepickedEveryThreeSeconds(GameObject[] animals, float seconds)
+    {
+        var seen = animals.Select(Aim).ToArray();
+        var picked = new float?[animals.Length];
+        for (float t = 0; t < seconds; t += 0.1f)
+        {
+            Do("wait 0.1");
+            var now = animals.Select(Aim).ToArray();
+            for (int i = 0; i < now.Length; i++)
+                if (!now[i].on || now[i].chasing) picked[i] = null;
+                else if (now[i].aim != seen[i].aim && now[i].last != now[i].aim)
+                {
+                    if (now[i].last != seen[i].aim || t - picked[i] < 2.9f) return false;
+                    picked[i] = t;
+                }
+            seen = now;
+        }
+        return true;
+    }
 }
 
 public static class Find

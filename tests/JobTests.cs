@@ -255,15 +255,18 @@ public class JobTests : Game
         Assert.Equal(WolfBehavior.WOLFSTATE.getHitAndDeath, dead.GetComponent<WolfBehavior>().currentState);
         Do("wait 4");
         Assert.True(AnimalPool.Instance.FakeIsActiveWolf(dead));
-        Do("wait 1.2");
-        Assert.False(AnimalPool.Instance.FakeIsActiveWolf(dead));
+        Assert.True(WaitFor(() => !AnimalPool.Instance.FakeIsActiveWolf(dead), 1.2f));
+        Assert.True(AimsRepickedEveryThreeSeconds(Wolves, 20));
     }
 
     [Fact]
     public void Job11_BittenSheepDieAndNoneLeftIsGameOver()
     {
         StartGame("MenuEndless", "MenuEasy");
+        Assert.True(WaitFor(() => Time.timeSinceLevelLoad >= 2.2f, 2));
+        Assert.Equal(1, AnimalPool.Instance.CheckLiveSheepNum());
         Assert.True(WaitFor(() => Sheep.Count(s => AnimalPool.Instance.FakeIsActiveSheep(s)) == 4, 5));
+        Assert.True(AimsRepickedEveryThreeSeconds(Sheep, 10));
         Vector3 start = Sheep[0].transform.position;
         Assert.True(WaitFor(() => Sheep.Any(s => s.GetComponent<StatusSheep>().hp < 100), 120));
         Assert.NotEqual(start, Sheep[0].transform.position);
@@ -282,7 +285,7 @@ public class JobTests : Game
         Assert.Equal(player.position.x, map.position.x, 3);
         Assert.Equal(player.position.z, marker.position.z, 3);
         Assert.True(WaitFor(() => AnimalPool.Instance.CheckLiveWolfNum() == 2, 20));
-        Do("wait 2");
+        Do("wait 3");
         mapMarker[] marks = Host.Objects.Select(g => g.GetComponent<mapMarker>()).Where(m => m != null).ToArray();
         Assert.Equal(6, marks.Length);
         foreach (mapMarker m in marks)

@@ -201,7 +201,7 @@ namespace UnityEngine
                 if (child.gameObject.activeSelf) Deactivate(child.gameObject);
         }
 
-        static void StopCoroutines(Component c) { foreach (Coroutine r in routines) if (r.owner == (object)c) r.dead = true; }
+        internal static void StopCoroutines(Component c) { foreach (Coroutine r in routines) if (r.owner == (object)c) r.dead = true; }
 
         internal static void Destroy(Object obj, float t)
         {

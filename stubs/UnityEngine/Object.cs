@@ -171,6 +171,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
+        public void StopAllCoroutines() { Host.StopCoroutines(this); }
     }
 
     public class Transform : Component, IEnumerable
