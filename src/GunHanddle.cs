@@ -53,23 +53,23 @@ public class GunHanddle : MonoBehaviour
 
     private void On_ButtonDown(string buttonName)
     {
-        // Presses act only while gameState is 0; other states drop them.
-        if (GameManager.gameState != 0)
+        // Presses act only while the game is running; other states drop them.
+        if (GameManager.gameState != GAMESTATE.GAMERUNNING)
         {
             return;
         }
 
         if (buttonName == "BTFire")
         {
-            Guns.gameObject.GetComponent<Gun>().Shoot();
+            Guns.GetComponent<Gun>().Shoot();
         }
         else if (buttonName == "BTZoomIn")
         {
-            Guns.gameObject.GetComponent<Gun>().ZoomDelta(1);
+            Guns.GetComponent<Gun>().ZoomDelta(1);
         }
         else if (buttonName == "BTZoomOut")
         {
-            Guns.gameObject.GetComponent<Gun>().ZoomDelta(-1);
+            Guns.GetComponent<Gun>().ZoomDelta(-1);
         }
         else if (buttonName == "BTHoldBreath")
         {
@@ -77,12 +77,12 @@ public class GunHanddle : MonoBehaviour
         }
         else if (buttonName == "BTAutoAim")
         {
-            GameObject gameObject = AnimalPool.Instance.FindNextTarget();
+            GameObject target = AnimalPool.Instance.FindNextTarget();
             // Unity's bool conversion is false for null and destroyed objects, so the current
             // target is kept when no next animal is found.
-            if ((bool)gameObject)
+            if (target)
             {
-                GetComponent<MouseLooking>().target = gameObject;
+                GetComponent<MouseLooking>().target = target;
             }
         }
     }

@@ -11,7 +11,7 @@ public class LetUsGo : MonoBehaviour {
 	IEnumerator Start () 
 	{
 		// Scales the label to the screen, e.g. 1080 px high gives size 36.
-		TouchToPlay.fontSize = (int) Screen.height/30;
+		TouchToPlay.fontSize = Screen.height/30;
 		
 		yield return new WaitForSeconds(10f);
 		StartGameNow();

@@ -163,8 +163,7 @@ public class LevelManager : MonoBehaviour {
 			
 			if(IndexCurrentWave < waveList.Count){
 				IndexCurrentWave ++;
-				WaveSetting tmp = (waveList[IndexCurrentWave - 1] as WaveSetting);
-				nextWave(tmp);
+				nextWave(waveList[IndexCurrentWave - 1] as WaveSetting);
 				ShowWaveLevelInfoNow(LevelIndex, IndexCurrentWave);
 				GameDataPlayerPrefs.Instance.dataMission.SetLevelReach(SceneIndex, LevelIndex, IndexCurrentWave);
 			}else{
@@ -177,11 +176,9 @@ public class LevelManager : MonoBehaviour {
 			
 			// Truncating the float gives 0..Count-1; the modulo guards the rare case where
 			// Random.Range returns the upper bound.
-			float value = Random.Range(0f, (float)waveList.Count);
-			int indexWave = (int)(value) % (waveList.Count);
-			WaveSetting waveSetting = (waveList[indexWave] as WaveSetting);
+			int indexWave = (int)Random.Range(0f, waveList.Count) % waveList.Count;
 			
-			nextWave(waveSetting);
+			nextWave(waveList[indexWave] as WaveSetting);
 			
 			break;
 		}
@@ -189,8 +186,7 @@ public class LevelManager : MonoBehaviour {
 	
 	public void RestartLevel(){
 		if(IndexCurrentWave > 0 && IndexCurrentWave <= waveList.Count){
-			WaveSetting tmp = (waveList[IndexCurrentWave - 1] as WaveSetting);
-			nextWave(tmp); 
+			nextWave(waveList[IndexCurrentWave - 1] as WaveSetting);
 			ShowWaveLevelInfoNow(LevelIndex, IndexCurrentWave);}
 	}
 	

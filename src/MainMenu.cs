@@ -321,7 +321,7 @@ public class MainMenu : MonoBehaviour {
 		if(isChartBoardVisible()){
 			return;	
 		}				
-		    var view = IOSRateUsPopUp.Create();
+		IOSRateUsPopUp.Create();
 		
 	}
 	

@@ -172,8 +172,7 @@ public class MenuEndless : MonoBehaviour
 
     void ButtonRateMe()
     {
-        IOSRateUsPopUp rateUs;
-        rateUs = IOSRateUsPopUp.Create();
+        IOSRateUsPopUp.Create();
 
     }
 }

@@ -84,8 +84,7 @@ public class MenuPractice : MonoBehaviour
     void OnClick_RateMe()
     {
         // IOS App rating
-        IOSRateUsPopUp rateUs;
-        rateUs = IOSRateUsPopUp.Create();
+        IOSRateUsPopUp.Create();
 
     }
 

@@ -37,9 +37,6 @@ public class ScoreAndHelp : MonoBehaviour {
 		
 		if(buttonGameCenter)
 			buttonGameCenter.SetActive(false);
-	
-		if(buttonGameCenter)
-			buttonGameCenter.SetActive(false);		
 			
 		ButtonScoreHelp();
 		

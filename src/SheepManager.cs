@@ -73,8 +73,7 @@ public class SheepManager : MonoBehaviour {
 	  	wave        = newWave;
 	  	totalSheepLive = wave.numSheep;
 	  
-	 	string numberText = totalSheepLive.ToString();
-		OnScreenInfo.Instance.SetSheepLivingNum( numberText );
+		OnScreenInfo.Instance.SetSheepLivingNum(totalSheepLive.ToString());
 	  
 	  	// Hide all the sheep
 		AnimalPool.Instance.HideAllSheeps();
@@ -248,8 +247,7 @@ public class SheepManager : MonoBehaviour {
 		// and a handler is set.
 		totalSheepLive -=1;
 
-		string numberText = totalSheepLive.ToString();
-		OnScreenInfo.Instance.SetSheepLivingNum( numberText );
+		OnScreenInfo.Instance.SetSheepLivingNum(totalSheepLive.ToString());
 
 
 		// Statistics For Game

@@ -15,7 +15,7 @@ public class WInConfig : MonoBehaviour
     public UILabel TouchSpeed;
 
 
-    public WInConfig.test mytest;
+    public test mytest;
 
     // Use this for initialization
     void Start()

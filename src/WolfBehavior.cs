@@ -485,7 +485,7 @@ public class WolfBehavior : MonoBehaviour
 		isSheepTarget = isSheep;
 		if(isSheep == true)
 		{
-			SetWolfAction(global::WOLFACTION.attack,false);
+			SetWolfAction(WOLFACTION.attack,false);
 		}	
 	}
 

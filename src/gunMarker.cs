@@ -63,9 +63,9 @@ public class gunMarker : MonoBehaviour {
 					transform.localEulerAngles = new Vector3(0, player.transform.localEulerAngles.y, 0);
 
 			   if(theFPScamera)
-			   if(theFPScamera.camera.fieldOfView != lastViewField){
+			   if(theFPScamera.fieldOfView != lastViewField){
 				   
-				   lastViewField = theFPScamera.camera.fieldOfView;
+				   lastViewField = theFPScamera.fieldOfView;
 				   // Map zoom follows the gun zoom: at 60 degrees size 120 gives 40; narrowing to
 				   // 30 gives 80.
 				   if(mapCamera) mapCamera.camera.orthographicSize = orthographicSize*20f/lastViewField;

@@ -30,7 +30,7 @@ public class mapMarker : MonoBehaviour {
 		
 				
 				if(theMapCamera){
-					float fScale = theMapCamera.camera.orthographicSize/10;
+					float fScale = theMapCamera.orthographicSize/10;
 					transform.localScale = new Vector3(fScale, fScale, fScale);
 				}							
 				
