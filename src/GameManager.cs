@@ -82,8 +82,8 @@ public class GameManager : MonoBehaviour {
 		case PLAYMODE.MISSION:
 			iLastLevelTimeTaken = GameDataPlayerPrefs.Instance.GetTimeTaken();
 			AllMenuController.Instance.ShowAutoAim(GameDataPlayerPrefs.Instance.GetCurrentPlayingDifficult() == DIFFICULTY.HARD? false:true);
-			int tmp, iLevel, iWave;
-			GameDataPlayerPrefs.Instance.dataMission.GetLevelReach(out tmp, out iLevel, out iWave);
+			int iScene, iLevel, iWave;
+			GameDataPlayerPrefs.Instance.dataMission.GetLevelReach(out iScene, out iLevel, out iWave);
 			// Mission array is zero based while the stored level starts at 1; a stored level of 0
 			// would index out of range.
 			CurrentMission = iLevel - 1;

@@ -52,7 +52,7 @@ public class MainMenu : MonoBehaviour {
 
 	}
 	
-	bool isChartBoardVisible(){
+	bool isChartBoostVisible(){
 		
 		return Chartboost.CBBinding.isImpressionVisible();
 	}
@@ -87,7 +87,7 @@ public class MainMenu : MonoBehaviour {
 	public void MenuDummy(){
 		// Every menu action returns early while an ad impression is on screen, so taps meant for
 		// the ad cannot change menus underneath it.
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}	
 		MainMenuController.Instance.menuCurrent = MAINMENUSELECT.DUMMY;
@@ -97,7 +97,7 @@ public class MainMenu : MonoBehaviour {
 	
 	public void MenuWolf(){
 		
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}	
 		MainMenuController.Instance.menuCurrent = MAINMENUSELECT.WOLF;
@@ -107,7 +107,7 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	public void MenuMission(){
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}	
 		MainMenuController.Instance.menuCurrent = MAINMENUSELECT.MISSION;
@@ -122,7 +122,7 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	public void MenuEndless(){
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}				
 		MainMenuController.Instance.menuCurrent = MAINMENUSELECT.ENDLESS;
@@ -133,7 +133,7 @@ public class MainMenu : MonoBehaviour {
 	
 	
 	public void MenuScore(){
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}		
 		MainMenuController.Instance.menuCurrent = MAINMENUSELECT.SCORE;
@@ -141,7 +141,7 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	public void MenuUpgrade(){
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}		
 		MainMenuController.Instance.menuCurrent = MAINMENUSELECT.UPGRADE;
@@ -149,7 +149,7 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	public void MenuHelpAndUpgrade(){
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}		
 		MainMenuController.Instance.menuCurrent = MAINMENUSELECT.HELPANDUPGRADE;
@@ -158,7 +158,7 @@ public class MainMenu : MonoBehaviour {
 
 	public void MenuNewGame(){
 		
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}
 		
@@ -173,7 +173,7 @@ public class MainMenu : MonoBehaviour {
 	}
 		
 	public void MemuContinue(){
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}		
 			
@@ -188,7 +188,7 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	public void MenuEasy(){
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}		
 		GameDataPlayerPrefs.Instance.SetDifficulty(DIFFICULTY.EASY);
@@ -206,7 +206,7 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	public void MenuNormal(){
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}	
 
@@ -225,7 +225,7 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	public void MenuHard(){
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}		
 
@@ -246,7 +246,7 @@ public class MainMenu : MonoBehaviour {
 	
 	
 	public void MenuBack(){
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}
 
@@ -255,7 +255,7 @@ public class MainMenu : MonoBehaviour {
 	
 	
 	public void MenuScoreHelp(){
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}
 		
@@ -269,7 +269,7 @@ public class MainMenu : MonoBehaviour {
 	
 	public void ButtonUpgrade(){
 		
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}
 		
@@ -278,7 +278,7 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	public void ButtonGameWebsite(){
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}		
 		Application.OpenURL("http://wolvescoming.example");
@@ -287,7 +287,7 @@ public class MainMenu : MonoBehaviour {
 	
 	
 	public void MenuGameCenter(){
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}		
 		
@@ -298,7 +298,7 @@ public class MainMenu : MonoBehaviour {
 	
 	void LoadGame(bool bNewGame = false){
 		
-		if(isChartBoardVisible())
+		if(isChartBoostVisible())
 			return;
 		
 		// Saved data is reset before the scene loads so the new level reads the cleared values.
@@ -318,7 +318,7 @@ public class MainMenu : MonoBehaviour {
 	
 	
 	public void MenuRateMe(){
-		if(isChartBoardVisible()){
+		if(isChartBoostVisible()){
 			return;	
 		}				
 		IOSRateUsPopUp.Create();

@@ -156,8 +156,8 @@ public class MenuEndless : MonoBehaviour
     {
 
         //scores are wolfkilled
-        int socrelocal = GameDataPlayerPrefs.Instance.dataEndless.GetDataByType(DATATYPE.WOLF, (theShow == MENUENDLESS.PAUSE ? true : false));
-        GameCenterController.Instance.SubmitScore(GameDataPlayerPrefs.Instance.GetCurrentPlayingDifficult(), socrelocal);
+        int score = GameDataPlayerPrefs.Instance.dataEndless.GetDataByType(DATATYPE.WOLF, (theShow == MENUENDLESS.PAUSE ? true : false));
+        GameCenterController.Instance.SubmitScore(GameDataPlayerPrefs.Instance.GetCurrentPlayingDifficult(), score);
 
         // After submitting, a paused game resumes and a finished game goes to the main menu.
         if (theShow == MENUENDLESS.PAUSE)

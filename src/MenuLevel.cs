@@ -79,17 +79,17 @@ public class MenuLevel : MonoBehaviour
     public void SetWindowMessage()
     {
 
-        string test;
+        string text;
         // Each TextXxx call writes its result through the out parameter, and the same variable is
         // reused for all three labels.
-        GameDataPlayerPrefs.Instance.dataMission.TextLevelReach(out test);
-        LabelLevel.text = test;
+        GameDataPlayerPrefs.Instance.dataMission.TextLevelReach(out text);
+        LabelLevel.text = text;
 
-        GameDataPlayerPrefs.Instance.dataMission.TextTimeTaken(out test);
-        LabelTimeTaken.text = test;
+        GameDataPlayerPrefs.Instance.dataMission.TextTimeTaken(out text);
+        LabelTimeTaken.text = text;
 
-        GameDataPlayerPrefs.Instance.dataMission.TextDifficulty(out test);
-        LabelDifficulty.text = test;
+        GameDataPlayerPrefs.Instance.dataMission.TextDifficulty(out text);
+        LabelDifficulty.text = text;
     }
 
 

@@ -222,9 +222,9 @@ public class SheepManager : MonoBehaviour {
 		return nextPt;
 	}
 	
-	public void reachWayPoint(GameObject wolf , GameObject waypoint)
+	public void reachWayPoint(GameObject sheep , GameObject waypoint)
 	{
-		SheepBehavior targetSheepRun = wolf.GetComponent<SheepBehavior>();
+		SheepBehavior targetSheepRun = sheep.GetComponent<SheepBehavior>();
 		if (targetSheepRun)
 		{
 			Transform t =  findNextWaypoint(waypoint.transform);
