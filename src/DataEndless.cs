@@ -30,8 +30,9 @@ public class DataEndless
 
     #region  Properties
     /// <summary>
-    /// 0, 1 and 2 select the Easy, Normal and Hard totals in every switch below; any other value
-    /// makes those switches do nothing. An unset key reads as 0, so a fresh install starts on Easy.
+    /// The stored DIFFICULTY selects the Easy, Normal or Hard totals in every switch below; any
+    /// other value makes those switches do nothing. An unset key reads as 0, so a fresh install
+    /// starts on Easy.
     /// </summary>
     public int DifficultySetting
     {
@@ -416,9 +417,9 @@ public class DataEndless
         // reports true for it and GetGameOver false.
         this.SetGameOver(false);
 
-        switch (DifficultySetting)
+        switch ((DIFFICULTY)DifficultySetting)
         { 
-            case 0: // Reset Easy Difficulty data
+            case DIFFICULTY.EASY: // Reset Easy Difficulty data
                 this.ESGunShots = 0;
                 this.ESGunHits = 0;
                 this.ESWolfKilled = 0;
@@ -426,7 +427,7 @@ public class DataEndless
                 this.ESTimeTaken = 0.0f;
                 break;
             
-            case 1: // Reset Normal Difficulty data
+            case DIFFICULTY.NORMAL: // Reset Normal Difficulty data
                 this.NMGunShots = 0;
                 this.NMGunHits = 0;
                 this.NMWolfKilled = 0;
@@ -434,7 +435,7 @@ public class DataEndless
                 this.NMTimeTaken = 0.0f;
                 break;
 
-            case 2: // Reset Hard Difficulty data
+            case DIFFICULTY.HARD: // Reset Hard Difficulty data
                 this.HDGunShots = 0;
                 this.HDGunHits = 0;
                 this.HDWolfKilled = 0;
@@ -463,22 +464,22 @@ public class DataEndless
     {
         // This getter has a side effect: an unset flag (0) is written as 10, so a first call on a
         // fresh install stores a value and returns false.
-        switch (DifficultySetting)
+        switch ((DIFFICULTY)DifficultySetting)
         {
-            case 0: // Easy
+            case DIFFICULTY.EASY:
                 if (ESGameOver == 0)
-                    ESGameOver = 10;
-                return ESGameOver == 9;
+                    ESGameOver = (int)GAMEOVER.GAMEOVERWIN;
+                return ESGameOver == (int)GAMEOVER.GAMEOVERPLAYING;
 
-            case 1: // Normal
+            case DIFFICULTY.NORMAL:
                 if (NMGameOver == 0)
-                    NMGameOver = 10;
-                return NMGameOver == 9;
+                    NMGameOver = (int)GAMEOVER.GAMEOVERWIN;
+                return NMGameOver == (int)GAMEOVER.GAMEOVERPLAYING;
 
-            case 2: // Hard
+            case DIFFICULTY.HARD:
                 if (HDGameOver == 0)
-                    HDGameOver = 10;
-                return HDGameOver == 9;
+                    HDGameOver = (int)GAMEOVER.GAMEOVERWIN;
+                return HDGameOver == (int)GAMEOVER.GAMEOVERPLAYING;
 
             default:
                 return false;
@@ -494,17 +495,17 @@ public class DataEndless
     {
         // Adds to the selected difficulty's total only. The run counter TimeTaken is left
         // unchanged.
-        switch (DifficultySetting)
+        switch ((DIFFICULTY)DifficultySetting)
         { 
-            case 0: // Easy
+            case DIFFICULTY.EASY:
                 ESTimeTaken += timetaken;
                 break;
 
-            case 1: // Normal
+            case DIFFICULTY.NORMAL:
                 NMTimeTaken += timetaken;
                 break;
 
-            case 2: // Hard
+            case DIFFICULTY.HARD:
                 HDTimeTaken += timetaken;
                 break;
         }
@@ -516,15 +517,15 @@ public class DataEndless
     public string TextDifficulty()
     {
         string difficulty = string.Empty;
-        switch (DifficultySetting)
+        switch ((DIFFICULTY)DifficultySetting)
         {
-            case 0: // Easy
+            case DIFFICULTY.EASY:
                 difficulty = "Easy";
                 break;
-            case 1: // Normal
+            case DIFFICULTY.NORMAL:
                 difficulty = "Normal";
                 break;
-            case 2: // Hard
+            case DIFFICULTY.HARD:
                 difficulty = "Hard";
                 break;
         }
@@ -549,11 +550,11 @@ public class DataEndless
                 }
                 else
                 {
-                    switch (DifficultySetting)
+                    switch ((DIFFICULTY)DifficultySetting)
                     {
-                        case 0: count = isTotal ? ESWolfKilled + WolfKilled : ESWolfKilled; break;
-                        case 1: count = isTotal ? NMWolfKilled + WolfKilled : NMWolfKilled; break;
-                        case 2: count = isTotal ? HDWolfKilled + WolfKilled : HDWolfKilled; break;
+                        case DIFFICULTY.EASY: count = isTotal ? ESWolfKilled + WolfKilled : ESWolfKilled; break;
+                        case DIFFICULTY.NORMAL: count = isTotal ? NMWolfKilled + WolfKilled : NMWolfKilled; break;
+                        case DIFFICULTY.HARD: count = isTotal ? HDWolfKilled + WolfKilled : HDWolfKilled; break;
                     }
                 }
                 break;
@@ -564,11 +565,11 @@ public class DataEndless
                 }
                 else
                 {
-                    switch (DifficultySetting)
+                    switch ((DIFFICULTY)DifficultySetting)
                     {
-                        case 0: count = isTotal ? ESSheepLost + SheepLost : ESSheepLost; break;
-                        case 1: count = isTotal ? NMSheepLost + SheepLost : NMSheepLost; break;
-                        case 2: count = isTotal ? HDSheepLost + SheepLost : HDSheepLost; break;
+                        case DIFFICULTY.EASY: count = isTotal ? ESSheepLost + SheepLost : ESSheepLost; break;
+                        case DIFFICULTY.NORMAL: count = isTotal ? NMSheepLost + SheepLost : NMSheepLost; break;
+                        case DIFFICULTY.HARD: count = isTotal ? HDSheepLost + SheepLost : HDSheepLost; break;
                     }
                 }
                 break;
@@ -579,11 +580,11 @@ public class DataEndless
                 }
                 else
                 {
-                    switch (DifficultySetting)
+                    switch ((DIFFICULTY)DifficultySetting)
                     {
-                        case 0: count = isTotal ? ESGunShots + GunShots : ESGunShots; break;
-                        case 1: count = isTotal ? NMGunShots + GunShots : NMGunShots; break;
-                        case 2: count = isTotal ? HDGunShots + GunShots : HDGunShots; break;
+                        case DIFFICULTY.EASY: count = isTotal ? ESGunShots + GunShots : ESGunShots; break;
+                        case DIFFICULTY.NORMAL: count = isTotal ? NMGunShots + GunShots : NMGunShots; break;
+                        case DIFFICULTY.HARD: count = isTotal ? HDGunShots + GunShots : HDGunShots; break;
                     }
                 }
                 break;
@@ -594,11 +595,11 @@ public class DataEndless
                 }
                 else
                 {
-                    switch (DifficultySetting)
+                    switch ((DIFFICULTY)DifficultySetting)
                     {
-                        case 0: count = isTotal ? ESGunHits + GunHits : ESGunHits; break;
-                        case 1: count = isTotal ? NMGunHits + GunHits : NMGunHits; break;
-                        case 2: count = isTotal ? HDGunHits + GunHits : HDGunHits; break;
+                        case DIFFICULTY.EASY: count = isTotal ? ESGunHits + GunHits : ESGunHits; break;
+                        case DIFFICULTY.NORMAL: count = isTotal ? NMGunHits + GunHits : NMGunHits; break;
+                        case DIFFICULTY.HARD: count = isTotal ? HDGunHits + GunHits : HDGunHits; break;
                     }
                 }
                 break;
@@ -609,11 +610,11 @@ public class DataEndless
                 }
                 else
                 {
-                    switch (DifficultySetting)
+                    switch ((DIFFICULTY)DifficultySetting)
                     {
-                        case 0: TextTimeTaken(ENDLESSMODE.EASY, out text, isTotal); break;
-                        case 1: TextTimeTaken(ENDLESSMODE.NORMAL, out text, isTotal); break;
-                        case 2: TextTimeTaken(ENDLESSMODE.HARD, out text, isTotal); break;
+                        case DIFFICULTY.EASY: TextTimeTaken(ENDLESSMODE.EASY, out text, isTotal); break;
+                        case DIFFICULTY.NORMAL: TextTimeTaken(ENDLESSMODE.NORMAL, out text, isTotal); break;
+                        case DIFFICULTY.HARD: TextTimeTaken(ENDLESSMODE.HARD, out text, isTotal); break;
                     }
                 }
                 // TIME returns formatted text directly and never reaches the count conversion
@@ -640,11 +641,11 @@ public class DataEndless
                 }
                 else
                 {
-                    switch (DifficultySetting)
+                    switch ((DIFFICULTY)DifficultySetting)
                     {
-                        case 0: count = isTotal ? ESWolfKilled + WolfKilled : ESWolfKilled; break;
-                        case 1: count = isTotal ? NMWolfKilled + WolfKilled : NMWolfKilled; break;
-                        case 2: count = isTotal ? HDWolfKilled + WolfKilled : HDWolfKilled; break;
+                        case DIFFICULTY.EASY: count = isTotal ? ESWolfKilled + WolfKilled : ESWolfKilled; break;
+                        case DIFFICULTY.NORMAL: count = isTotal ? NMWolfKilled + WolfKilled : NMWolfKilled; break;
+                        case DIFFICULTY.HARD: count = isTotal ? HDWolfKilled + WolfKilled : HDWolfKilled; break;
                     }
                 }
                 break;
@@ -655,11 +656,11 @@ public class DataEndless
                 }
                 else
                 {
-                    switch (DifficultySetting)
+                    switch ((DIFFICULTY)DifficultySetting)
                     {
-                        case 0: count = isTotal ? ESSheepLost + SheepLost : ESSheepLost; break;
-                        case 1: count = isTotal ? NMSheepLost + SheepLost : NMSheepLost; break;
-                        case 2: count = isTotal ? HDSheepLost + SheepLost : HDSheepLost; break;
+                        case DIFFICULTY.EASY: count = isTotal ? ESSheepLost + SheepLost : ESSheepLost; break;
+                        case DIFFICULTY.NORMAL: count = isTotal ? NMSheepLost + SheepLost : NMSheepLost; break;
+                        case DIFFICULTY.HARD: count = isTotal ? HDSheepLost + SheepLost : HDSheepLost; break;
                     }
                 }
                 break;
@@ -670,11 +671,11 @@ public class DataEndless
                 }
                 else
                 {
-                    switch (DifficultySetting)
+                    switch ((DIFFICULTY)DifficultySetting)
                     {
-                        case 0: count = isTotal ? ESGunShots + GunShots : ESGunShots; break;
-                        case 1: count = isTotal ? NMGunShots + GunShots : NMGunShots; break;
-                        case 2: count = isTotal ? HDGunShots + GunShots : HDGunShots; break;
+                        case DIFFICULTY.EASY: count = isTotal ? ESGunShots + GunShots : ESGunShots; break;
+                        case DIFFICULTY.NORMAL: count = isTotal ? NMGunShots + GunShots : NMGunShots; break;
+                        case DIFFICULTY.HARD: count = isTotal ? HDGunShots + GunShots : HDGunShots; break;
                     }
                 }
                 break;
@@ -685,11 +686,11 @@ public class DataEndless
                 }
                 else
                 {
-                    switch (DifficultySetting)
+                    switch ((DIFFICULTY)DifficultySetting)
                     {
-                        case 0: count = isTotal ? ESGunHits + GunHits : ESGunHits; break;
-                        case 1: count = isTotal ? NMGunHits + GunHits : NMGunHits; break;
-                        case 2: count = isTotal ? HDGunHits + GunHits : HDGunHits; break;
+                        case DIFFICULTY.EASY: count = isTotal ? ESGunHits + GunHits : ESGunHits; break;
+                        case DIFFICULTY.NORMAL: count = isTotal ? NMGunHits + GunHits : NMGunHits; break;
+                        case DIFFICULTY.HARD: count = isTotal ? HDGunHits + GunHits : HDGunHits; break;
                     }
                 }
                 break;
@@ -700,11 +701,11 @@ public class DataEndless
                 }
                 else
                 {
-                    switch (DifficultySetting)
+                    switch ((DIFFICULTY)DifficultySetting)
                     {
-                        case 0: TextTimeTaken(ENDLESSMODE.EASY, out time, isTotal); break;
-                        case 1: TextTimeTaken(ENDLESSMODE.NORMAL, out time, isTotal); break;
-                        case 2: TextTimeTaken(ENDLESSMODE.HARD, out time, isTotal); break;
+                        case DIFFICULTY.EASY: TextTimeTaken(ENDLESSMODE.EASY, out time, isTotal); break;
+                        case DIFFICULTY.NORMAL: TextTimeTaken(ENDLESSMODE.NORMAL, out time, isTotal); break;
+                        case DIFFICULTY.HARD: TextTimeTaken(ENDLESSMODE.HARD, out time, isTotal); break;
                     }
                 }
                 break;
@@ -719,23 +720,23 @@ public class DataEndless
     {
         // Each call adds the current run again, so calling it twice for one run doubles that run
         // in the totals. Clearing the run counters afterwards is left to ResetNowPlayingData.
-        switch (DifficultySetting)
+        switch ((DIFFICULTY)DifficultySetting)
         {
-            case 0: // Easy
+            case DIFFICULTY.EASY:
                 ESWolfKilled += WolfKilled;
                 ESSheepLost += SheepLost;
                 ESGunShots += GunShots;
                 ESGunHits += GunHits;
                 ESTimeTaken += TimeTaken;
                 break;
-            case 1: // Normal
+            case DIFFICULTY.NORMAL:
                 NMWolfKilled += WolfKilled;
                 NMSheepLost += SheepLost;
                 NMGunShots += GunShots;
                 NMGunHits += GunHits;
                 NMTimeTaken += TimeTaken;
                 break;
-            case 2: // Hard
+            case DIFFICULTY.HARD:
                 HDWolfKilled += WolfKilled;
                 HDSheepLost += SheepLost;
                 HDGunShots += GunShots;
@@ -753,14 +754,14 @@ public class DataEndless
     /// </summary>
     public bool GetGameOver()
     {
-        switch (DifficultySetting)
+        switch ((DIFFICULTY)DifficultySetting)
         { 
-            case 0:
-                return ESGameOver == 10;
-            case 1:
-                return NMGameOver == 10;
-            case 2:
-                return HDGameOver == 10;
+            case DIFFICULTY.EASY:
+                return ESGameOver == (int)GAMEOVER.GAMEOVERWIN;
+            case DIFFICULTY.NORMAL:
+                return NMGameOver == (int)GAMEOVER.GAMEOVERWIN;
+            case DIFFICULTY.HARD:
+                return HDGameOver == (int)GAMEOVER.GAMEOVERWIN;
         }
         // For a difficulty outside 0 to 2 this returns true, whereas HasPlayed returns false in
         // the same case.
@@ -774,12 +775,12 @@ public class DataEndless
     {
         // 10 means the game is over and 9 means it is not; see the flag values described on
         // GetGameOver.
-        int iFlag = isGameOver ? 10 : 9;
-        switch (DifficultySetting)
+        int iFlag = isGameOver ? (int)GAMEOVER.GAMEOVERWIN : (int)GAMEOVER.GAMEOVERPLAYING;
+        switch ((DIFFICULTY)DifficultySetting)
         {
-            case 0: ESGameOver = iFlag; break;
-            case 1: NMGameOver = iFlag; break;
-            case 2: HDGameOver = iFlag; break;
+            case DIFFICULTY.EASY: ESGameOver = iFlag; break;
+            case DIFFICULTY.NORMAL: NMGameOver = iFlag; break;
+            case DIFFICULTY.HARD: HDGameOver = iFlag; break;
         }
     }
 
