@@ -7,7 +7,7 @@ using Xunit;
 public class JobTests : Game
 {
     [Fact]
-    public void Job01_TitleLoadsTheMainMenuOnATouchOrAfterTenSeconds()
+    public void TitleLoadsTheMainMenuOnATouchOrAfterTenSeconds()
     {
         UILabel label = Get<UILabel>("TouchToPlay");
         Do("touch");
@@ -22,7 +22,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job02_MainMenuPagesWalkBackAlongThePathAndTheirButtonsWork()
+    public void MainMenuPagesWalkBackAlongThePathAndTheirButtonsWork()
     {
         ToMainMenu();
         Assert.True(Shown("thePageNewFeature"));
@@ -51,7 +51,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job03_DummyPracticeHasNoStatsAndPauseAsksWhetherToLeave()
+    public void DummyPracticeHasNoStatsAndPauseAsksWhetherToLeave()
     {
         StartGame("MenuDummy");
         Assert.True(Shown("DummyLevel"));
@@ -72,7 +72,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job04_WolfPracticeEndsWhenItsTwentyFiveWolvesAreDead()
+    public void WolfPracticeEndsWhenItsTwentyFiveWolvesAreDead()
     {
         StartGame("MenuWolf");
         Assert.True(Shown("WolfLevel"));
@@ -92,7 +92,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job05_MissionSavesEachClearedWaveAndContinuesWhereItWas()
+    public void MissionSavesEachClearedWaveAndContinuesWhereItWas()
     {
         StartGame("MenuMission", "MenuEasy");
         Assert.Equal("Level 1\n Wave 1", Text("theLabel"));
@@ -118,7 +118,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job06_EndlessCountsTheRunSumsItIntoTheTotalsAndLogsItsScore()
+    public void EndlessCountsTheRunSumsItIntoTheTotalsAndLogsItsScore()
     {
         StartGame("MenuEndless", "MenuNormal");
         Assert.Equal("2", Text("LabelSheepLiving"));
@@ -149,7 +149,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job07_ScoreAndHelpSwitchesBetweenHelpAndTheScoreLines()
+    public void ScoreAndHelpSwitchesBetweenHelpAndTheScoreLines()
     {
         PlayerPrefs.SetString("MISSION_NOW", "mission now");
         PlayerPrefs.SetString("MISSION1", "mission one");
@@ -167,7 +167,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job08_SettingsAreSavedAndTakeEffect()
+    public void SettingsAreSavedAndTakeEffect()
     {
         StartGame("MenuEndless", "MenuEasy");
         Do("press BTHoldBreath\npress BTConfig");
@@ -197,7 +197,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job09_TheGunFiresZoomsAndAutoAimsAtTheNextLiveWolf()
+    public void TheGunFiresZoomsAndAutoAimsAtTheNextLiveWolf()
     {
         StartGame("MenuEndless", "MenuEasy");
         MouseLooking look = Obj("GunHanddle").GetComponent<MouseLooking>();
@@ -232,7 +232,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job10_WolvesRunTheirRoutesAttackSheepAndAreCountedWhenDead()
+    public void WolvesRunTheirRoutesAttackSheepAndAreCountedWhenDead()
     {
         StartGame("MenuEndless", "MenuEasy");
         bool routed = false, attacked = false, tooMany = false;
@@ -260,7 +260,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job11_BittenSheepDieAndNoneLeftIsGameOver()
+    public void BittenSheepDieAndNoneLeftIsGameOver()
     {
         StartGame("MenuEndless", "MenuEasy");
         Assert.True(WaitFor(() => Time.timeSinceLevelLoad >= 2.2f, 2));
@@ -278,7 +278,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job12_RadarMarkersAndTagsFollowTheAnimals()
+    public void RadarMarkersAndTagsFollowTheAnimals()
     {
         StartGame("MenuEndless", "MenuEasy");
         Transform player = Obj("GunHanddle").transform, map = Obj("mapCamera").transform, marker = Obj("gunMarker").transform;
@@ -321,7 +321,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job13_TheClockResumesFromTheSavedTimeAndTheBannerHides()
+    public void TheClockResumesFromTheSavedTimeAndTheBannerHides()
     {
         PlayerPrefs.SetInt("M_LEVELREACH", 1105);
         PlayerPrefs.SetInt("MISSION_GAMEOVER", 9);
@@ -343,7 +343,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job14_NoAdIsServedAndEscapeQuitsSavingThePreferences()
+    public void NoAdIsServedAndEscapeQuitsSavingThePreferences()
     {
         string path = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid() + ".prefs.json");
         Commands.Start(path);
@@ -357,7 +357,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job15_TheRatePopupAnsweredRatedThanksAndStoresIt()
+    public void TheRatePopupAnsweredRatedThanksAndStoresIt()
     {
         StartGame("MenuDummy");
         GameManager.Instance.PopupRateMe();
@@ -369,7 +369,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job16_TheFreeLevelMenuOffersTheUpgradeAndTheWayBack()
+    public void TheFreeLevelMenuOffersTheUpgradeAndTheWayBack()
     {
         StartGame("MenuMission", "MenuEasy");
         AllMenuController.Instance.ShowMenu(MENU.LEVELFREE);

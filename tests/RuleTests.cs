@@ -1,4 +1,4 @@
-// The rules the jobs rest on, run in the example's level scene, and the mended slips.
+// The rules the jobs rest on, run in the example's level scene.
 using System.Linq;
 using UnityEngine;
 using Xunit;
